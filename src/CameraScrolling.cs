@@ -52,6 +52,23 @@ using UnityEngine;
          set{_startValue = value;}
      }
  }
+ 
+ [System.Serializable]
+ public class TweenScaleObject : BaseTweenObject
+ {
+     public Vector3 tweenValue;
+
+		private Vector3 _startValue;
+     public TweenScaleObject()
+     {
+         tweenType = TweenType.TweenScale;
+     }
+     public Vector3 startValue
+     {
+         get{return (Vector3)(_startValue);}
+         set{_startValue = value;}
+     }
+ }
 
 public class CameraScrolling : MonoBehaviour
  {
