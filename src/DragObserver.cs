@@ -447,7 +447,7 @@ public class DragObserver : MonoBehaviour, IDragObserverHitTest
                 case TouchPhase.Moved:
                     lastTouchPos = Cam.ScreenToWorldPoint(Input.touches[fingerIndex].position);
 
-                    if (Vector3.Distance(lastTouchPos, startTouchPos) <= MinimumDistanceToMove)
+                    if (Vector3.Distance(lastTouchPos, startTouchPos) > MinimumDistanceToMove)
                     {
                         OnFocusOff();
                         CurrentState = DragObserverState.FingerMove;
