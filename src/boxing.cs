@@ -1545,6 +1545,10 @@ public class boxing : MonoBehaviour {
                     }
                     if (right_attack.Contains(Input.GetTouch(0).position) || right_hook.Contains(Input.GetTouch(0).position))
                     {
+                        if (Multi)
+                        {
+                            Send(2);
+                        }
                         
                         actualAnim = "right_super_punch";
                         player.animation.Play(actualAnim);
@@ -1565,7 +1569,7 @@ public class boxing : MonoBehaviour {
                             actualAnim = "left_jab";
                             if (Multi)
                             {
-                                Send(4);
+                                Send(3);
                             }
                             typeAttackLeft = !typeAttackLeft;
                         }
@@ -1602,7 +1606,7 @@ public class boxing : MonoBehaviour {
                     {
                         if (Multi)
                         {
-                            Send(4);
+                            Send(7);
                         }
                         StopCoroutine("endPunch");
                         player.animation.Play("standing");
