@@ -157,9 +157,11 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             time += Time.deltaTime;
 
+            // The newest objects get their messages first, as in the engine.
             List<MonoBehaviour> live = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToArray())
+            for (int i = objects.Count - 1; i >= 0; i--)
             {
+                GameObject go = objects[i];
                 if (go.active)
                 {
                     foreach (Component c in go.components)
