@@ -103,9 +103,9 @@ public class CameraScrolling : MonoBehaviour
      }
      void LateUpdate()
      {
-         // Sideways tilt clamped to ±1 moves the distance up to 4 either way; a tilt of 0.5 adds
-         // 2.
-         currentDistance = defaultDistance + Mathf.Clamp(Input.acceleration.x, -1f, 1f) * inputSensivity;
+         // Sideways tilt clamped to ±1 moves the distance up to 4 plus the stored sensitivity either
+         // way; by default a tilt of 0.5 adds 2.
+         currentDistance = defaultDistance + Mathf.Clamp(Input.acceleration.x, -1f, 1f) * (inputSensivity + sens);
 
          Vector3 goalPosition = GetGoalPosition();
 
