@@ -18,7 +18,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key)
         {
-            return Engine.keys.Contains(key.ToString().ToLower().Replace("arrow", ""));
+            return Engine.keys.Contains(key.ToString().ToLower());
         }
 
         public static bool GetKeyDown(string name)
