@@ -7,7 +7,7 @@ public static class Scenes
     public static readonly string[] Clips = { "standing", "guard_start", "guard_loop", "left_jab", "right_jab", "left_hook", "right_hook",
         "left_super_punch", "right_super_punch", "super_power1", "super_power2", "super_power3", "avoid_left", "avoid_right",
         "walk_forward", "walk_back", "walk_left", "walk_right", "victory", "loosing_right_body" };
-    public const float ClipLength = 0.5f;
+    const float ClipLength = 0.5f;
 
     static readonly string[] Marks = { "Target", "forward", "back", "left", "right", "leftFake", "rightFake", "Cap" };
 
@@ -55,7 +55,6 @@ public static class Scenes
         comicStory story = cam.AddComponent<comicStory>();
         cam.AddComponent<Animate>();
         story.muza = muza;
-        story.mycamera = cam;
         new GameObject("textNormal").AddComponent<GUIText>();
         new GameObject("textBig").AddComponent<GUIText>();
         story.bkg = new GameObject("bkg");

@@ -247,25 +247,19 @@ namespace UnityEngine
             return found;
         }
 
-        internal static object Send(Component c, string message, params object[] args)
+        internal static void Send(Component c, string message, params object[] args)
         {
-            if (!(c is MonoBehaviour))
-            {
-                return null;
-            }
-            MethodInfo m = Method(c.GetType(), message, args.Length);
-            if (m == null)
-            {
-                return null;
-            }
+            MethodInfo m = c is MonoBehaviour ? Method(c.GetType(), message, args.Length) : null;
             try
             {
-                return m.Invoke(c, args);
+                if (m != null)
+                {
+                    m.Invoke(c, args);
+                }
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogError(c.GetType().Name + "." + message + ": " + e.InnerException);
-                return null;
             }
         }
 

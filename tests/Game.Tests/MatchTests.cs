@@ -77,6 +77,32 @@ public class MatchTests
     }
 
     [Fact]
+    public void ExhaustedGuardPopsItsCounterThreeTwoOneZeroThenGuardsAgain()
+    {
+        boxing box = Play.Fight();
+        box.gui.StanGuardLeft = 0;
+        Play.Run("tap guard");
+        Assert.False(box.moznaGuardPl1);
+        List<string> frames = new List<string>();
+        Play.Until(() =>
+        {
+            GameObject counter = GameObject.Find("guardTimeLeft");
+            if (counter != null && counter.transform.lossyScale.x > 0.49f)
+            {
+                string frame = counter.renderer.material.mainTexture.name;
+                if (frames.Count == 0 || frames[frames.Count - 1] != frame)
+                {
+                    frames.Add(frame);
+                }
+            }
+            return box.moznaGuardPl1;
+        }, 6);
+        Assert.Equal(new[] { "guardTimeLeft/3", "guardTimeLeft/2", "guardTimeLeft/1", "guardTimeLeft/0" }, frames);
+        Assert.Equal(5, box.gui.StanGuardLeft);
+        Assert.Null(GameObject.Find("guardTimeLeft_o"));
+    }
+
+    [Fact]
     public void TiltingDodgesOnlyWithNoFingerDown()
     {
         boxing box = Play.Fight();
