@@ -194,30 +194,37 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        Bounds Box()
+        // Half the box's size on one axis, and its centre there.
+        float Extent(int axis)
         {
-            Vector3 size = transform.lossyScale;
-            return new Bounds(transform.position, new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), Mathf.Abs(size.z)) * 0.5f);
+            return Mathf.Abs(Axis(transform.lossyScale, axis)) / 2;
+        }
+
+        float Centre(int axis)
+        {
+            return Axis(transform.position, axis);
         }
 
         internal bool Overlaps(Collider other)
         {
-            Bounds a = Box(), b = other.Box();
-            return Mathf.Abs(a.center.x - b.center.x) <= a.extents.x + b.extents.x
-                && Mathf.Abs(a.center.y - b.center.y) <= a.extents.y + b.extents.y
-                && Mathf.Abs(a.center.z - b.center.z) <= a.extents.z + b.extents.z;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                if (Mathf.Abs(Centre(axis) - other.Centre(axis)) > Extent(axis) + other.Extent(axis))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         // The distance along the ray to the box, or -1 for a miss or a ray that starts inside it.
         internal float Cast(Vector3 origin, Vector3 direction)
         {
-            Bounds box = Box();
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
             for (int axis = 0; axis < 3; axis++)
             {
                 float o = Axis(origin, axis), d = Axis(direction, axis);
-                float low = Axis(box.center, axis) - Axis(box.extents, axis);
-                float high = Axis(box.center, axis) + Axis(box.extents, axis);
+                float low = Centre(axis) - Extent(axis), high = Centre(axis) + Extent(axis);
                 if (Mathf.Abs(d) < 1e-8f)
                 {
                     if (o < low || o > high)
@@ -236,17 +243,6 @@ namespace UnityEngine
         static float Axis(Vector3 v, int axis)
         {
             return axis == 0 ? v.x : axis == 1 ? v.y : v.z;
-        }
-
-        struct Bounds
-        {
-            public Vector3 center, extents;
-
-            public Bounds(Vector3 center, Vector3 extents)
-            {
-                this.center = center;
-                this.extents = extents;
-            }
         }
     }
 

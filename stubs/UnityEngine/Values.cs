@@ -450,81 +450,32 @@ namespace UnityEngine
 
     public struct Rect
     {
-        private float m_X;
-        private float m_Y;
-        private float m_Width;
-        private float m_Height;
+        public float x;
+        public float y;
+        public float width;
+        public float height;
 
         public Rect(float x, float y, float width, float height)
         {
-            m_X = x;
-            m_Y = y;
-            m_Width = width;
-            m_Height = height;
-        }
-
-        public float x
-        {
-            get { return m_X; }
-            set { m_X = value; }
-        }
-
-        public float y
-        {
-            get { return m_Y; }
-            set { m_Y = value; }
-        }
-
-        public float width
-        {
-            get { return m_Width; }
-            set { m_Width = value; }
-        }
-
-        public float height
-        {
-            get { return m_Height; }
-            set { m_Height = value; }
-        }
-
-        public float xMin
-        {
-            get { return m_X; }
-        }
-
-        public float yMin
-        {
-            get { return m_Y; }
-        }
-
-        public float xMax
-        {
-            get { return m_X + m_Width; }
-        }
-
-        public float yMax
-        {
-            get { return m_Y + m_Height; }
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
         }
 
         public Vector2 center
         {
-            get { return new Vector2(m_X + m_Width / 2f, m_Y + m_Height / 2f); }
+            get { return new Vector2(x + width / 2f, y + height / 2f); }
         }
 
         public bool Contains(Vector2 point)
         {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+            return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
         }
 
         public override string ToString()
         {
-            return string.Format(CultureInfo.InvariantCulture, "(left:{0:F2}, top:{1:F2}, width:{2:F2}, height:{3:F2})", m_X, m_Y, m_Width, m_Height);
+            return string.Format(CultureInfo.InvariantCulture, "(left:{0:F2}, top:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
         }
     }
 
