@@ -1,9 +1,27 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class MatchTests
 {
+    // Each frame that the shown sprite changes to, until the condition holds.
+    static List<string> FramesShown(Func<GameObject> shown, Func<bool> until, float seconds)
+    {
+        List<string> frames = new List<string>();
+        Play.Until(() =>
+        {
+            GameObject sprite = shown();
+            string frame = sprite == null ? null : sprite.renderer.material.mainTexture.name;
+            if (frame != null && (frames.Count == 0 || frames[frames.Count - 1] != frame))
+            {
+                frames.Add(frame);
+            }
+            return until();
+        }, seconds);
+        return frames;
+    }
+
     [Fact]
     public void StartSetsTheRingThenCountsDownToTheFight()
     {
@@ -16,17 +34,7 @@ public class MatchTests
         Play.Run("wait 2");
         Assert.Equal("sounds/gameSounds/voicesEngIntro/intro_0", box.voice.clip.name);
         Assert.True(box.voice.isPlaying);
-        List<string> frames = new List<string>();
-        Play.Until(() =>
-        {
-            GameObject shown = GameObject.Find("countDown") ?? GameObject.Find("fight");
-            string frame = shown == null ? null : shown.renderer.material.mainTexture.name;
-            if (frame != null && (frames.Count == 0 || frames[frames.Count - 1] != frame))
-            {
-                frames.Add(frame);
-            }
-            return boxing.gameStart;
-        }, 10);
+        List<string> frames = FramesShown(() => GameObject.Find("countDown") ?? GameObject.Find("fight"), () => boxing.gameStart, 10);
         Assert.Equal(new[] { "countDown/3", "countDown/2", "countDown/1", "fight/0" }, frames);
         Assert.Equal(new Vector3(-0.11f, 0.72f, -0.08f), box.player.transform.position);
         Assert.True(GameObject.Find("Botones").active);
@@ -83,20 +91,11 @@ public class MatchTests
         box.gui.StanGuardLeft = 0;
         Play.Run("tap guard");
         Assert.False(box.moznaGuardPl1);
-        List<string> frames = new List<string>();
-        Play.Until(() =>
+        List<string> frames = FramesShown(() =>
         {
             GameObject counter = GameObject.Find("guardTimeLeft");
-            if (counter != null && counter.transform.lossyScale.x > 0.49f)
-            {
-                string frame = counter.renderer.material.mainTexture.name;
-                if (frames.Count == 0 || frames[frames.Count - 1] != frame)
-                {
-                    frames.Add(frame);
-                }
-            }
-            return box.moznaGuardPl1;
-        }, 6);
+            return counter != null && counter.transform.lossyScale.x > 0.49f ? counter : null;
+        }, () => box.moznaGuardPl1, 6);
         Assert.Equal(new[] { "guardTimeLeft/3", "guardTimeLeft/2", "guardTimeLeft/1", "guardTimeLeft/0" }, frames);
         Assert.Equal(5, box.gui.StanGuardLeft);
         Assert.Null(GameObject.Find("guardTimeLeft_o"));
