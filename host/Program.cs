@@ -185,5 +185,44 @@ public static class Host
                 Console.WriteLine("sound " + source.clip.name);
             }
         }
+        boxing match = (boxing)Object.FindObjectOfType(typeof(boxing));
+        foreach (GameObject fighter in match != null ? new[] { match.player, match.player2 } : new GameObject[0])
+        {
+            if (fighter != null)
+            {
+                Console.WriteLine("fighter " + fighter.name + " " + Numbers(fighter.transform.position));
+            }
+        }
+        if (Camera.main != null)
+        {
+            Transform cam = Camera.main.transform;
+            Console.WriteLine("camera " + Numbers(cam.position) + " angles " + Numbers(cam.eulerAngles) + " fov " + Text(Camera.main.fieldOfView));
+        }
+        gui_box gui = (gui_box)Object.FindObjectOfType(typeof(gui_box));
+        if (gui != null)
+        {
+            Bar("HpBarLeft", gui.HpBarLeft);
+            Bar("HpBarRight", gui.HpBarRight);
+            Bar("SuperMoveBarLeft", gui.SuperMoveBarLeft);
+            Bar("SuperMoveBarRight", gui.SuperMoveBarRight);
+        }
+    }
+
+    static void Bar(string name, Transform bar)
+    {
+        if (bar != null)
+        {
+            Console.WriteLine("bar " + name + " " + Text(bar.localScale.x));
+        }
+    }
+
+    static string Numbers(Vector3 v)
+    {
+        return Text(v.x) + " " + Text(v.y) + " " + Text(v.z);
+    }
+
+    static string Text(float number)
+    {
+        return number.ToString("0.##", CultureInfo.InvariantCulture);
     }
 }
