@@ -186,12 +186,10 @@ public static class Host
             }
         }
         boxing match = (boxing)Object.FindObjectOfType(typeof(boxing));
-        foreach (GameObject fighter in match != null ? new[] { match.player, match.player2 } : new GameObject[0])
+        if (match != null)
         {
-            if (fighter != null)
-            {
-                Console.WriteLine("fighter " + fighter.name + " " + Numbers(fighter.transform.position));
-            }
+            Fighter(match.player);
+            Fighter(match.player2);
         }
         if (Camera.main != null)
         {
@@ -205,6 +203,14 @@ public static class Host
             Bar("HpBarRight", gui.HpBarRight);
             Bar("SuperMoveBarLeft", gui.SuperMoveBarLeft);
             Bar("SuperMoveBarRight", gui.SuperMoveBarRight);
+        }
+    }
+
+    static void Fighter(GameObject fighter)
+    {
+        if (fighter != null)
+        {
+            Console.WriteLine("fighter " + fighter.name + " " + Numbers(fighter.transform.position));
         }
     }
 
