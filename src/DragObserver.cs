@@ -351,6 +351,7 @@ public class DragObserver : MonoBehaviour, IDragObserverHitTest
             if (ignoreNextDoubleClick && Input.touches[touchIndex].tapCount > 1)
             {
                 ignoreNextDoubleClick = false;
+                OnTouchUp();
                 return;
             }
 

@@ -93,6 +93,16 @@ public class DragObserverParts
         Assert.Equal(new[] { "TouchDown", "TouchUp", "TouchDown", "DoubleClick 2", "TouchUp" }, client.Calls);
     }
 
+    [Fact]
+    public void MultiTapAfterTheHeldBackClickIsDroppedButStillLiftsTheClient()
+    {
+        Play.Run("tap 576 384", "wait 0.4");
+        PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Began, 576, 384, 2));
+        PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Ended, 576, 384, 2));
+        Play.Run("wait 0.5");
+        Assert.Equal(new[] { "TouchDown", "TouchUp", "Click", "TouchDown", "TouchUp" }, client.Calls);
+    }
+
     [Theory]
     [InlineData("0.5", "Click")]
     [InlineData("1.2", "LongClick")]
