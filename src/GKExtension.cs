@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 /// <summary>
@@ -38,7 +39,7 @@ public class GKExtension : MonoBehaviour {
 	private static extern void nativeConnectTo (string peerID);
 	
 	[DllImport ("__Internal")]
-	private static extern string[] nativeAvailablePeers ();
+	private static extern IntPtr nativeAvailablePeers ();
 	
 	#endregion
 	
@@ -226,7 +227,13 @@ public class GKExtension : MonoBehaviour {
 	/// The available peers Id
 	/// </returns>
 	public string[] AvailablePeers() {
-		return nativeAvailablePeers();
+		// The native side hands a NULL-terminated array of C strings.
+		IntPtr list = nativeAvailablePeers();
+		List<string> peers = new List<string>();
+		while (Marshal.ReadIntPtr(list, peers.Count * IntPtr.Size) != IntPtr.Zero) {
+			peers.Add(Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(list, peers.Count * IntPtr.Size)));
+		}
+		return peers.ToArray();
 	}
 
 	/// <summary>

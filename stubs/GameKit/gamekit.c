@@ -1,6 +1,7 @@
 /* Plain stand-in for the GameKit native plug-in (a device's peer-to-peer service): no network.
- * It gives GKExtension's nine native functions; BroadcastData prints the code it is given, and
- * DisplayName returns the peer id. The host loads it for DllImport("__Internal"). */
+ * It gives GKExtension's nine native functions; BroadcastData prints the code it is given,
+ * DisplayName returns the peer id and AvailablePeers an empty list. The host loads it for
+ * DllImport("__Internal"). */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -27,4 +28,8 @@ char *nativeDisplayName(const char *peerID) { return strdup(peerID); }
 
 void nativeConnectTo(const char *peerID) {}
 
-char **nativeAvailablePeers(void) { return NULL; }
+char **nativeAvailablePeers(void)
+{
+	static char *none[] = { NULL };
+	return none;
+}

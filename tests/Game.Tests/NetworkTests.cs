@@ -120,6 +120,7 @@ public class NetworkTests
         GKExtension.OnPeerDisconnected("A");
         Assert.Equal(new[] { "second A", "lost", "data 42" }, heard);
         Assert.Equal("peer-7", kit.DisplayName("peer-7"));
+        Assert.Empty(kit.AvailablePeers());
         kit.StartNetworking(true, true);
         kit.BroadcastData(BitConverter.GetBytes(5), 4, true);
     }
