@@ -48,5 +48,9 @@ public class deteClickORslide : MonoBehaviour {
 				slideEnable = false;
 			}
 		}
+		else if( Input.touchCount == 0 ){
+			// Also frees the lock after a cancelled touch or a lift beside another finger.
+			slideEnable = false;
+		}
 	}
 }

@@ -489,6 +489,12 @@ public class SmallParts
         PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Began, 480, 320));
         PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Moved, 520, 320));
         Assert.Equal("moved dir: -1", texto.text);
+        PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Canceled, 520, 320));
+        PartsInput.Frame();
+        deteClickORslide.actionSlide = false;
+        PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Began, 480, 320));
+        PartsInput.Frame(PartsInput.Finger(0, TouchPhase.Moved, 440, 320));
+        Assert.Equal("moved dir: 1", texto.text);
     }
 
     [Fact]
