@@ -1716,10 +1716,15 @@ public class boxing : MonoBehaviour {
                             StopStartPlayer2HitCor();
                             return;
                         }
+                        if (i < hits2.Length - 1)
+                        {
+                            continue;
+                        }
                         StopCoroutine("player2HitCor");
                         actualAnim2 = "walk_forward";
                         player2.animation.Play("walk_forward");
                         corDmg();
+                        pl2RuszaSie = true;
                         Animate.Instance.MoveTo("walk2", player2.transform, kierunekPlayer2[0].transform.position, 0.4f, 0.1f, Ease.Linear);
                     }
                 }
@@ -1743,7 +1748,7 @@ public class boxing : MonoBehaviour {
             {
                 return;
             }
-            else
+            else if (i == hits.Length - 1)
             {
                 move();
                 player.animation.Play(moveEvent);

@@ -124,6 +124,10 @@ public class MatchTests
         Play.Run("hold 175 100 2");
         float near = Vector3.Distance(box.player.transform.position, box.player2.transform.position);
         Assert.InRange(near, 0.2f, 0.3f);
+        Transform rope = new GameObject("rope").AddComponent<BoxCollider>().transform;
+        rope.position = Vector3.Lerp(box.player.transform.position, box.player2.transform.position, 0.2f);
+        rope.position = new Vector3(rope.position.x, box.colliderNogiPl1.transform.position.y, rope.position.z);
+        rope.localScale = Vector3.one * 0.02f;
         Play.Run("hold 175 100 1");
         Assert.Equal(near, Vector3.Distance(box.player.transform.position, box.player2.transform.position), 3);
         Play.Run("hold 25 100 1");
@@ -140,6 +144,21 @@ public class MatchTests
             seen.Add(box.actualAnim2);
             return seen.IsSupersetOf(new[] { "left_jab", "guard_loop", "walk_back", "walk_forward" });
         }, 60);
+    }
+
+    [Fact]
+    public void OpponentsStepPastAnotherColliderStillHoldsThePlayersStep()
+    {
+        boxing box = Play.Fight();
+        Transform rope = new GameObject("rope").AddComponent<BoxCollider>().transform;
+        rope.position = Vector3.Lerp(box.player.transform.position, box.player2.transform.position, 0.8f);
+        rope.position = new Vector3(rope.position.x, box.colliderNogiPl2.transform.position.y, rope.position.z);
+        rope.localScale = Vector3.one * 0.08f;
+        Play.Run("tap 100 175");
+        Play.Until(() => box.actualAnim2 == "walk_forward", 2);
+        Vector3 at = box.player.transform.position;
+        Play.Run("hold 100 25 0.3");
+        Assert.Equal(at, box.player.transform.position);
     }
 
     [Fact]
