@@ -462,14 +462,14 @@ public class comicStory : MonoBehaviour
             {
                 if (language == "eng")
                 {
-                    tekst1 = "" + PlayerName + "n lives in Milan. It's a fan and practitioner of Boxing." + '\n' + "restaurant owner of his family heritage.";
+                    tekst1 = "" + PlayerName + " lives in Milan. It's a fan and practitioner of Boxing." + '\n' + "restaurant owner of his family heritage.";
                     tekst2 = "As usual, the business had a bad streak. " + '\n' + " His worried mother asked what they would do, because they needed"+ '\n'+ "to keep renewing your business.";
                     tekst3 = "" + PlayerName + " seeking a solution learned Fists For Fighting"+ '\n'+ "tournament and decided to enter. After all, he knows he has what" + '\n' + "it takes to win and save his business.";
                     tekst4 = "" + PlayerName + " will prove that your hobby is not only a hobby"+ '\n' + "and take him to succeed.";
                 }
                 else if (language == "esp")
                 {
-                    tekst1 = "" + PlayerName + "vive en Milán. Es un aficionado y practicante del Boxeo." + '\n' + "Dueño de un restaurante herencia de su familia.";
+                    tekst1 = "" + PlayerName + " vive en Milán. Es un aficionado y practicante del Boxeo." + '\n' + "Dueño de un restaurante herencia de su familia.";
                     tekst2 = "Como suele suceder, el negocio tuvo una mala racha." + '\n' + "Su madre preocupada le preguntó qué harían;" + '\n' + "pues necesitaban renovarse para no perder su negocio.";
                     tekst3 = "" + PlayerName + " buscando una solución se enteró del torneo" + '\n' + "Fists For Fighting y decidió entrar. Después de todo él sabe que" + '\n' + "tiene lo que se necesita para ganar y así salvar su negocio.";
                     tekst4 = "" + PlayerName + " probará que su afición no solo es un pasatiempo" + '\n' + "y lo llevara a triunfar.";
