@@ -184,7 +184,7 @@ public class boxing : MonoBehaviour {
         }
         if (boxMenu.SoundsPrefs("0") == 0)
         {
-            hit_sound.volume = 0.5f;
+            otherS.volume = 0.5f;
             hit_sound.volume = 1;
         }
 
