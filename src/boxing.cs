@@ -2201,6 +2201,7 @@ public class boxing : MonoBehaviour {
             actualAnim = "standing";
             player.animation.Play("standing");
             block = false;
+            CancelInvoke("start_block");
             if (gui.StanGuardLeft == 1)
             {
                 gui.hideGuardCount("left");

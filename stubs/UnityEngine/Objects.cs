@@ -308,7 +308,12 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            StartCoroutine(Later(methodName, time));
+            Engine.StartRoutine(this, Later(methodName, time), "Invoke " + methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.StopRoutines(this, "Invoke " + methodName);
         }
 
         IEnumerator Later(string methodName, float time)
