@@ -230,8 +230,9 @@ public class GKExtension : MonoBehaviour {
 		// The native side hands a NULL-terminated array of C strings.
 		IntPtr list = nativeAvailablePeers();
 		List<string> peers = new List<string>();
-		while (Marshal.ReadIntPtr(list, peers.Count * IntPtr.Size) != IntPtr.Zero) {
-			peers.Add(Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(list, peers.Count * IntPtr.Size)));
+		IntPtr peer;
+		while ((peer = Marshal.ReadIntPtr(list, peers.Count * IntPtr.Size)) != IntPtr.Zero) {
+			peers.Add(Marshal.PtrToStringAnsi(peer));
 		}
 		return peers.ToArray();
 	}
