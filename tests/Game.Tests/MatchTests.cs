@@ -116,6 +116,15 @@ public class MatchTests
         Assert.True(box.player.animation.IsPlaying("avoid_right"));
     }
 
+    // Another collider at the legs' height, the given share of the way from the player to the opponent.
+    static void Rope(boxing box, float along, GameObject legs, float size)
+    {
+        Transform rope = new GameObject("rope").AddComponent<BoxCollider>().transform;
+        Vector3 at = Vector3.Lerp(box.player.transform.position, box.player2.transform.position, along);
+        rope.position = new Vector3(at.x, legs.transform.position.y, at.z);
+        rope.localScale = Vector3.one * size;
+    }
+
     [Fact]
     public void JoystickWalksForwardToTheOpponentAndBack()
     {
@@ -124,10 +133,7 @@ public class MatchTests
         Play.Run("hold 175 100 2");
         float near = Vector3.Distance(box.player.transform.position, box.player2.transform.position);
         Assert.InRange(near, 0.2f, 0.3f);
-        Transform rope = new GameObject("rope").AddComponent<BoxCollider>().transform;
-        rope.position = Vector3.Lerp(box.player.transform.position, box.player2.transform.position, 0.2f);
-        rope.position = new Vector3(rope.position.x, box.colliderNogiPl1.transform.position.y, rope.position.z);
-        rope.localScale = Vector3.one * 0.02f;
+        Rope(box, 0.2f, box.colliderNogiPl1, 0.02f);
         Play.Run("hold 175 100 1");
         Assert.Equal(near, Vector3.Distance(box.player.transform.position, box.player2.transform.position), 3);
         Play.Run("hold 25 100 1");
@@ -150,10 +156,7 @@ public class MatchTests
     public void OpponentsStepPastAnotherColliderStillHoldsThePlayersStep()
     {
         boxing box = Play.Fight();
-        Transform rope = new GameObject("rope").AddComponent<BoxCollider>().transform;
-        rope.position = Vector3.Lerp(box.player.transform.position, box.player2.transform.position, 0.8f);
-        rope.position = new Vector3(rope.position.x, box.colliderNogiPl2.transform.position.y, rope.position.z);
-        rope.localScale = Vector3.one * 0.08f;
+        Rope(box, 0.8f, box.colliderNogiPl2, 0.08f);
         Play.Run("tap 100 175");
         Play.Until(() => box.actualAnim2 == "walk_forward", 2);
         Vector3 at = box.player.transform.position;
