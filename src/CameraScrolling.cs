@@ -12,7 +12,7 @@ using UnityEngine;
      }
      public Vector3 startValue
      {
-         get{return (Vector3)(_startValue);}
+         get{return _startValue;}
          set{_startValue = value;}
      }
  }
@@ -31,7 +31,7 @@ using UnityEngine;
      }
      public Vector3 startValue
      {
-         get{return (Vector3)(_startValue);}
+         get{return _startValue;}
          set{_startValue = value;}
      }
  }
@@ -48,7 +48,7 @@ using UnityEngine;
      }
      public float startValue
      {
-         get{return (float)(_startValue);}
+         get{return _startValue;}
          set{_startValue = value;}
      }
  }
@@ -65,7 +65,7 @@ using UnityEngine;
      }
      public Vector3 startValue
      {
-         get{return (Vector3)(_startValue);}
+         get{return _startValue;}
          set{_startValue = value;}
      }
  }

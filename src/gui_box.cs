@@ -263,7 +263,7 @@ public class gui_box : MonoBehaviour {
 			GameObject button_maintitle = ManagerMenu.createButton( "buttonMainTitle"+Menu.Language, new Rect( ManagerMenu.getSizeW(50)-widthButton/2f, ManagerMenu.getSizeH(40)-heightButton/2f, widthButton, heightButton), GameObject.Find("guiCamera") );
 			button_maintitle.layer=4;
 			
-			botones=(GameObject)GameObject.Find("Botones");
+			botones=GameObject.Find("Botones");
 			botones.SetActiveRecursively(false);
 			
 			menuActive = true;
@@ -376,7 +376,7 @@ public class gui_box : MonoBehaviour {
 				
 				// Tens digit on the second sprite and units on the first, so 27 shows 2 and 7.
 				// Counts of 100 and up wrap, so 123 shows 23.
-				comboCounter10.SetFrame( ((int)(ComboCount/10))%10 );
+				comboCounter10.SetFrame( (ComboCount/10)%10 );
 				comboCounter.SetFrame(ComboCount%10);
 			}
 		}
