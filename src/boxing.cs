@@ -64,7 +64,7 @@ public class boxing : MonoBehaviour {
     Ray ray;
 
     Vector3 pl1PosStart = new Vector3(-0.87f, 0.72f, -0.86f);
-    Vector3 pl2Posstrat = new Vector3(0.82f, 0.72f, 0.85f);
+    Vector3 pl2PosStart = new Vector3(0.82f, 0.72f, 0.85f);
     Vector3[] poz_start = new Vector3[] { new Vector3(-0.11f, 0.72f, -0.08f), new Vector3(0.21f, 0.72f, 0.1f) };
 
     public string pla1Name;
@@ -345,19 +345,19 @@ public class boxing : MonoBehaviour {
         if (boxMenu.multi() != 2)
         {
             player.gameObject.transform.position = pl1PosStart;
-            player2.gameObject.transform.position = pl2Posstrat;
+            player2.gameObject.transform.position = pl2PosStart;
         }
         if (boxMenu.multi() == 2)
         {
             if (Master() == 2)
             {
                 player2.gameObject.transform.position = pl1PosStart;
-                player.gameObject.transform.position = pl2Posstrat;
+                player.gameObject.transform.position = pl2PosStart;
             }
             if (Master() == 1)
             {
                 player.gameObject.transform.position = pl1PosStart;
-                player2.gameObject.transform.position = pl2Posstrat;
+                player2.gameObject.transform.position = pl2PosStart;
             }
         }
 
