@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /**
- * The interface ateas a Drag Observer client object.
+ * The interface of a Drag Observer client object.
  *
  * Any object wishing to be event observed by the Drag Observer must implement this interface.
  */

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /**
- * The interface ateas a Drag Observer hit test object.
+ * The interface of a Drag Observer hit test object.
  *
  * Any object wishing to do perform a Drag Observer hit test must implement this interface.
  */
