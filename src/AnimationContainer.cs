@@ -147,7 +147,6 @@ public class AnimationContainer : MonoBehaviour
         Animations.CopyTo(newAnimations, 0);
         newAnimations[Animations.Length] = animInfo;
 
-        Animations = new Animation2DEventFrameInfo[0];
         Animations = newAnimations;
     }
 
@@ -182,7 +181,6 @@ public class AnimationContainer : MonoBehaviour
                 Array.Copy(Animations, indexInArray + 1, newAnimations, indexInArray, remainingElements);
             }
             
-            Animations = new Animation2DEventFrameInfo[0];
             Animations = newAnimations;
         }               
     }
