@@ -1,4 +1,4 @@
-// Jobs 20-29: the parts that other scripts use, each built in an empty scene.
+// The parts that other scripts use, each built in an empty scene.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
